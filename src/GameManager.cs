@@ -1,0 +1,89 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class GameManager : MonoBehaviour {
+
+    public static GameManager instance;
+    public Vector2 screenSize;
+    public GameObject bg;
+    GameObject[] moveEff = new GameObject[3];
+    Touch[] touch = new Touch[3];
+    Vector3[] point = new Vector3[3];
+
+    public GameObject moveParticle;
+    public GameObject[] endParticle;
+
+    public bool gameStart=false;
+	// Use this for initialization
+	void Awake () {
+        instance=this;
+        screenSize = new Vector2(Screen.width, Screen.height);
+    }
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update () {
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            // At most 3 touches are handled, which matches the size of the per-finger arrays; a
+            // fourth touch ends this frame's loop.
+            if (i >= 3)
+            {
+                return;
+            }
+            touch[i] = Input.touches[i];
+
+            Ray mouseRay = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
+            RaycastHit hit;
+            if(Physics.Raycast(mouseRay, out hit))
+            {
+                point[i] = hit.point;
+                // A touch that lands outside an "area" collider ends this frame's loop, so any
+                // later touches are skipped this frame too. When nothing is hit, point[i] keeps
+                // its last value.
+                if (hit.collider.gameObject.tag != "area")
+                {
+                    return;
+                }
+            }
+            switch (touch[i].phase)
+            {
+                case TouchPhase.Began:
+                    GameObject eff = GameObject.Instantiate(moveParticle, bg.transform);
+                    // The trail effect is kept per finger index so that Moved and Ended find it
+                    // again.
+                    moveEff[i] = eff;
+                    moveEff[i].transform.position = point[i];
+                    break;
+                case TouchPhase.Moved:
+                    moveEff[i].transform.position = point[i];
+                    break;
+                case TouchPhase.Ended:
+                    // Random.Range with integer arguments excludes the maximum, giving 0 to 3, so
+                    // endParticle needs at least 4 entries.
+                    GameObject eff2 = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], bg.transform);
+                    if (eff2)
+                    {
+                        // The burst is placed where the trail last was, not at the release point.
+                        eff2.transform.position = moveEff[i].transform.position;
+                    }
+                    Destroy(moveEff[i], 3f);
+                    Destroy(eff2, 2f);
+                    break;
+                case TouchPhase.Canceled:
+                    GameObject eff3 = GameObject.Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], bg.transform);
+                    if (eff3)
+                    {
+                        eff3.transform.position = point[i];
+                    }
+                    Destroy(moveEff[i], 3f);
+                    Destroy(eff3, 2f);
+
+                    break;
+            }
+        }
+    }
+
+}

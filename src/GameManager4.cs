@@ -1,0 +1,83 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class GameManager4 : MonoBehaviour {
+    public int distance = 500;
+    public static GameManager4 instance;
+    public Vector2 screenSize;
+
+    public GameObject bg;
+    GameObject[] moveEff = new GameObject[3];
+    Touch[] touch = new Touch[3];
+    Vector3[] point = new Vector3[3];
+
+    public GameObject moveParticle;
+    public GameObject[] endParticle;
+
+    public bool gameStart = false;
+    // Use this for initialization
+    void Awake()
+    {
+        instance = this;
+        screenSize = new Vector2(Screen.width, Screen.height);
+    }
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            if (i >= 3)
+            {
+                return;
+            }
+            touch[i] = Input.touches[i];
+            Ray mouseRay = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
+            // The point lies distance units along the ray direction from the origin, not from the
+            // camera position, so with the camera at the origin a touch is drawn 500 units away.
+            point[i] = mouseRay.direction*distance;
+            switch (touch[i].phase)
+            {
+                case TouchPhase.Began:
+                    GameObject eff = GameObject.Instantiate(moveParticle, transform.parent);
+                    moveEff[i] = eff;
+                    moveEff[i].transform.position = point[i];
+                    // The trail is scaled by 12.5 and the end bursts by 35 so they read at that
+                    // distance.
+                    eff.transform.localScale = new Vector3(12.5f,12.5f,12.5f);
+
+                    break;
+                case TouchPhase.Moved:
+                    moveEff[i].transform.position = point[i];
+                    break;
+                case TouchPhase.Ended:
+                    GameObject eff2 = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
+                    // If a touch began before this object existed, moveEff[i] is null or
+                    // destroyed, and this line throws.
+                    eff2.transform.position = moveEff[i].transform.position;
+                    eff2.transform.localScale = new Vector3(35f, 35f, 35f);
+                    Destroy(moveEff[i], 3f);
+                    Destroy(eff2, 2f);
+                    break;
+                case TouchPhase.Canceled:
+                    GameObject eff3 = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
+                    eff3.transform.position = point[i];
+                    eff3.transform.localScale = new Vector3(35f, 35f, 35f);
+                    Destroy(moveEff[i], 3f);
+                    Destroy(eff3, 2f);
+
+                    break;
+            }
+        }
+    }
+
+
+    public void backToMain()
+    {
+        SceneManager.LoadScene("Entance");
+    }
+
+}

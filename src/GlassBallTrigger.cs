@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GlassBallTrigger : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HuaRongDaoGrid : MonoBehaviour
+{
+    public List<Sprite> sprites;
+    public HuarongItem[] items;
+    Sprite[] newSprite;
+    void Start()
+    {
+        //随机图片，确保所有图片最终都会被随机到，不会有遗漏
+        newSprite = new Sprite[sprites.Count];
+        // Each draw removes the sprite it picked, which shuffles the sprites with no repeats; this
+        // empties the sprites list, and items needs no more entries than there are sprites.
+        for (int i = 0; i < newSprite.Length; i++)
+        {
+            int index = Random.Range(0, sprites.Count);
+            newSprite[i] = sprites[index];
+            sprites.RemoveAt(index);
+        }
+        for (int i = 0; i < newSprite.Length; i++)
+        {
+            Debug.Log(newSprite[i].name);
+        }
+        for (int i = 0; i < items.Length; i++)
+        {
+            items[i].img.sprite = newSprite[i];
+        }
+        Umeng.Analytics.PageBegin("华容道");
+    }
+
+    void Update()
+    {
+        
+    }
+    private void OnDestroy()
+    {
+        Umeng.Analytics.PageEnd("华容道");
+    }
+}
