@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 /// <summary>
 /// Settings panel. Each button only switches the active state of its privacy or contact page, or of
 /// the panel itself.
