@@ -18,7 +18,6 @@ namespace Fancy.Mob
     {
         RewardedVideo,
         FullscreenVideo,
-        Interstitial,
         Banner,
         Splash,
     }
@@ -37,7 +36,7 @@ namespace Fancy.Mob
         public static bool IsAnalyticsEnabled() => false;
         public static bool IsRewardedVdieoAdAvailable(RewardedVideoPosition position) => loaded.ContainsKey(AdKind.RewardedVideo);
         public static bool IsFullscreenVideoAdAvailable() => loaded.ContainsKey(AdKind.FullscreenVideo);
-        public static bool IsInterstitialAdAvailable() => loaded.ContainsKey(AdKind.Interstitial);
+        public static bool IsInterstitialAdAvailable() => false;
         public static bool IsBannerAdAvailable() => loaded.ContainsKey(AdKind.Banner);
         public static bool IsSplashAdAvailable() => loaded.ContainsKey(AdKind.Splash);
 
