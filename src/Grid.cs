@@ -69,19 +69,19 @@ public class Grid : MonoBehaviour, IPointerDownHandler {
         int index = 0;
         while (true)
         {
-            // Normalized time index/15 moves the indicator across the 16 steps, e.g. step 15 gives
-            // 1.0, the end of the clip.
-            idecator.Play("IdicatorMove",0,index/1.0f/15.0f);
             if (index<15)
             {
-                // The index advances before cells are played, so each pass plays the step after
-                // the one the indicator was just placed at; from 15 it wraps to 0.
+                // The index advances first, then the indicator is placed at it and that step's
+                // cells are played; from 15 it wraps to 0.
                 index++;
             }
             else
             {
                 index = 0;
             }
+            // Normalized time index/15 moves the indicator across the 16 steps, e.g. step 15 gives
+            // 1.0, the end of the clip.
+            idecator.Play("IdicatorMove",0,index/1.0f/15.0f);
             for (int j = 0; j < 9; j++)
             {
                 if (items[index, j].IsWhite)
