@@ -5,8 +5,8 @@ public class particleEff : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // This removes only this component after 5 seconds, not its GameObject.
-        Destroy(this, 5f);
+        // Removes the effect's GameObject 5 seconds after it starts.
+        Destroy(gameObject, 5f);
     }
 
     // Update is called once per frame
