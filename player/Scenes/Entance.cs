@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -9,14 +11,14 @@ namespace Player
         {
             GameObject canvas = Player.Build.Ui("Canvas", null, default, default, typeof(BeginScene));
             BeginScene beginScene = canvas.GetComponent<BeginScene>();
-            Player.Build.Ui("bg", canvas.transform, default, default, typeof(UnityEngine.UI.Image));
-            UnityEngine.Events.UnityAction[] modes = { beginScene.mode0, beginScene.mode1, beginScene.mode2, beginScene.mode3, beginScene.mode4 };
+            Player.Build.Ui("bg", canvas.transform, default, default, typeof(Image));
+            UnityAction[] modes = { beginScene.mode0, beginScene.mode1, beginScene.mode2, beginScene.mode3, beginScene.mode4 };
             beginScene.btn_adv = new GameObject[modes.Length];
             for (int i = 0; i < modes.Length; i++)
             {
                 float y = 1800 - 300 * i;
                 Transform button = Player.Build.Button("mode" + i, canvas.transform, modes[i], new Vector2(240, y), new Vector2(-240, y + 200 - Screen.height)).transform;
-                beginScene.btn_adv[i] = Player.Build.Ui("lock", button, new Vector2(500, 100), default, typeof(UnityEngine.UI.Image));
+                beginScene.btn_adv[i] = Player.Build.Ui("lock", button, new Vector2(500, 100), default, typeof(Image));
             }
             Player.Build.Camera(new Vector3(0, 0, -10), Vector3.zero);
         }

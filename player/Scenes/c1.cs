@@ -16,6 +16,7 @@ namespace Player
             {
                 gameManager.endParticle[i] = Engine.Prefab(Player.Build.Make("firework" + i, null, new Vector3(0, 3, 20)));
             }
+            // The firework that opens the scene: only particleEff clears it.
             Player.Build.Make("opening", null, new Vector3(0, 3, 20), typeof(particleEff));
 
             GameObject canvas = Player.Build.Ui("Canvas", null);
