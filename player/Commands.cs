@@ -77,7 +77,7 @@ namespace Player
                     Engine.Broadcast("OnApplicationPause", words[0] == "pause");
                     break;
                 case "show":
-                    Show(Find(words[1]));
+                    Show(Find(string.Join(" ", words.Skip(1))));
                     return true;
                 case "quit":
                     Engine.Broadcast("OnApplicationQuit");
