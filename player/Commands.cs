@@ -90,8 +90,14 @@ namespace Player
             return true;
         }
 
+        /// <summary>The object named so; NAME:N is the Nth of several that share the name.</summary>
         public static GameObject Find(string name)
         {
+            int colon = name.LastIndexOf(':');
+            if (colon > 0 && int.TryParse(name.Substring(colon + 1), out int n))
+            {
+                return Engine.Live().Where(g => g.name == name.Substring(0, colon)).ElementAtOrDefault(n - 1) ?? throw new ArgumentException("no object named " + name);
+            }
             return GameObject.Find(name) ?? Engine.Live().FirstOrDefault(g => g.name == name) ?? throw new ArgumentException("no object named " + name);
         }
 
