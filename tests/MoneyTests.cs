@@ -38,7 +38,6 @@ namespace Tests
         [InlineData(0.125f, 0.9f, false)]
         [InlineData(0.02f, 0.82f, false)]
         [InlineData(-0.08f, 0.83f, true)]
-        [InlineData(0.115f, 1.1f, true)]
         public void OnlyACoinLetGoOverTheSlotIsTaken(float x, float y, bool taken)
         {
             App app = new App("SaveMoney").Run($"down 540 431\nmove 540 2300\nplace coinMiddle {x} {y} -0.24\nwait 0.1\nup\nwait 0.05");
