@@ -229,7 +229,8 @@ namespace UnityEngine
         {
             if (float.IsNegativeInfinity(normalizedTime))
             {
-                normalizedTime = stateName == state ? this.normalizedTime : 0;
+                // A one-shot state that has ended was left by the controller's exit transition: it starts again.
+                normalizedTime = stateName == state && !(Clip is AnimationClip clip && !clip.loop && this.normalizedTime >= 1) ? this.normalizedTime : 0;
             }
             state = stateName;
             this.normalizedTime = normalizedTime;
