@@ -274,7 +274,7 @@ namespace UnityEngine
             Pose();
             string playing = state;
             int lap = (int)MathF.Floor(from / clip.length);
-            foreach (var (animationEvent, at) in Enumerable.Range(lap, (int)MathF.Floor(to / clip.length) - lap + 1)
+            foreach (var (animationEvent, at) in Enumerable.Range(lap, clip.loop ? (int)MathF.Floor(to / clip.length) - lap + 1 : 1)
                 .SelectMany(n => clip.events.Select(e => (e, n * clip.length + e.time))).OrderBy(p => p.Item2).ToList())
             {
                 bool passed = at >= from && at < to || !clip.loop && at == to && to == clip.length && at > from;
