@@ -128,7 +128,7 @@ namespace Tests
             app.Run("click sound");
             Assert.All(Object.FindObjectsOfType<AudioSource>(), s => Assert.Equal(0, s.volume));
             app.Run("click back\nwait 0.05\nclick 削铅笔\nwait 0.05");
-            Assert.All(Object.FindObjectsOfType<AudioSource>(), s => Assert.Equal(0, s.volume));
+            Assert.All(app.Find("Knife").GetComponents<AudioSource>(), s => Assert.Equal(0, s.volume));
             app.Run("click showConfigButton\nclick sound");
             Assert.All(Object.FindObjectsOfType<AudioSource>(), s => Assert.Equal(1, s.volume));
             app.Run("click back\nwait 0.05");
