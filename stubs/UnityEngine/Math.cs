@@ -311,7 +311,6 @@ namespace UnityEngine
 
         public float xMax => x + width;
         public float yMax => y + height;
-        public Vector2 center => new Vector2(x + width / 2, y + height / 2);
         public bool Contains(Vector2 point) => point.x >= x && point.x < xMax && point.y >= y && point.y < yMax;
         public override string ToString() => $"(x:{x}, y:{y}, width:{width}, height:{height})";
     }
@@ -334,11 +333,6 @@ namespace UnityEngine
         public bool Contains(Vector3 point)
         {
             return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y && point.z >= min.z && point.z <= max.z;
-        }
-
-        internal bool Intersects(Bounds other)
-        {
-            return min.x <= other.max.x && max.x >= other.min.x && min.y <= other.max.y && max.y >= other.min.y && min.z <= other.max.z && max.z >= other.min.z;
         }
     }
 

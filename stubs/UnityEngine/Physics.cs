@@ -23,22 +23,18 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public Vector3 normal;
         public float distance;
         public Collider collider;
-        public Transform transform => collider.transform;
     }
 
     public class Collision
     {
         public Collider collider;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public class Collision2D
     {
         public Collider2D collider;
-        public GameObject gameObject => collider.gameObject;
     }
 
     /// <summary>A box in world space: centre, axes and half sizes.</summary>
@@ -142,12 +138,11 @@ namespace UnityEngine
         internal bool Usable => enabled && !destroyed && gameObject.Live && gameObject.activeInHierarchy;
 
         /// <summary>The distance along the ray where it enters this collider; a ray that starts inside misses.</summary>
-        internal virtual bool Raycast(Ray ray, out float distance, out Vector3 normal)
+        internal virtual bool Raycast(Ray ray, out float distance)
         {
             Box box = WorldBox;
             float near = float.NegativeInfinity;
             float far = float.PositiveInfinity;
-            normal = Vector3.zero;
             distance = 0;
             for (int i = 0; i < 3; i++)
             {
@@ -163,11 +158,7 @@ namespace UnityEngine
                 }
                 float t1 = (offset - box.half[i]) / speed;
                 float t2 = (offset + box.half[i]) / speed;
-                if (MathF.Min(t1, t2) > near)
-                {
-                    near = MathF.Min(t1, t2);
-                    normal = box.axes[i] * -MathF.Sign(speed);
-                }
+                near = MathF.Max(near, MathF.Min(t1, t2));
                 far = MathF.Min(far, MathF.Max(t1, t2));
             }
             distance = near;
@@ -216,14 +207,13 @@ namespace UnityEngine
             }
         }
 
-        internal override bool Raycast(Ray ray, out float distance, out Vector3 normal)
+        internal override bool Raycast(Ray ray, out float distance)
         {
             Vector3 offset = ray.origin - WorldCenter;
             float b = Vector3.Dot(offset, ray.direction);
             float c = offset.sqrMagnitude - WorldRadius * WorldRadius;
             float discriminant = b * b - c;
             distance = -b - MathF.Sqrt(MathF.Max(discriminant, 0));
-            normal = (ray.GetPoint(distance) - WorldCenter).normalized;
             return discriminant >= 0 && c > 0 && distance >= 0;
         }
 
@@ -370,9 +360,9 @@ namespace UnityEngine
             List<RaycastHit> hits = new List<RaycastHit>();
             foreach (Collider collider in Colliders(layerMask))
             {
-                if (collider.Raycast(ray, out float distance, out Vector3 normal) && distance <= maxDistance)
+                if (collider.Raycast(ray, out float distance) && distance <= maxDistance)
                 {
-                    hits.Add(new RaycastHit { point = ray.GetPoint(distance), normal = normal, distance = distance, collider = collider });
+                    hits.Add(new RaycastHit { point = ray.GetPoint(distance), distance = distance, collider = collider });
                 }
             }
             return hits.OrderBy(h => h.distance).ToArray();

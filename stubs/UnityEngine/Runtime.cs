@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime => 0.02f;
-        public static float time => (float)Engine.time;
     }
 
     public struct Resolution
