@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Player.Build;
 
 namespace Player
 {
@@ -7,33 +8,33 @@ namespace Player
         [Scene("Duanluqi")]
         public static void Build()
         {
-            Player.Build.Camera(new Vector3(0, 0, -4), Vector3.zero);
-            Material day = Player.Build.Material("day");
+            Camera(new Vector3(0, 0, -4), Vector3.zero);
+            Material day = Material("day");
             MeshRenderer[] meshes = new MeshRenderer[3];
             for (int i = 0; i < meshes.Length; i++)
             {
-                meshes[i] = Player.Build.Make("room" + i, null, new Vector3(i - 1, 0, 3), typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+                meshes[i] = Make("room" + i, null, new Vector3(i - 1, 0, 3), typeof(MeshRenderer)).GetComponent<MeshRenderer>();
                 meshes[i].material = day;
             }
-            MeshRenderer candle = Player.Build.Make("candle", null, new Vector3(1, -1.5f, 1), typeof(MeshRenderer)).GetComponent<MeshRenderer>();
-            Material dayCandle = Player.Build.Material("dayCandle");
+            MeshRenderer candle = Make("candle", null, new Vector3(1, -1.5f, 1), typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+            Material dayCandle = Material("dayCandle");
             candle.material = dayCandle;
 
-            GameObject box = Player.Build.Box("DuanluqiSwitch", null, Vector3.zero, new Vector3(1, 1.5f, 0.3f));
+            GameObject box = Box("DuanluqiSwitch", null, Vector3.zero, new Vector3(1, 1.5f, 0.3f));
             DuanluqiSwitch breaker = box.AddComponent<DuanluqiSwitch>();
-            breaker.switchAnimator = Player.Build.Make("switch", box.transform, new Vector3(0, 0, -0.2f), typeof(Animator)).GetComponent<Animator>();
+            breaker.switchAnimator = Make("switch", box.transform, new Vector3(0, 0, -0.2f), typeof(Animator)).GetComponent<Animator>();
             // The breaker starts up: the app's controller has isOn set.
             breaker.switchAnimator.SetBool("isOn", true);
-            breaker.pointLight = Player.Build.Inactive(Player.Build.Make("pointLight", null, new Vector3(1, -1, 0.5f)));
+            breaker.pointLight = Inactive(Make("pointLight", null, new Vector3(1, -1, 0.5f)));
             breaker.meshes = meshes;
             breaker.candleMesh = candle;
             breaker.lightMat = day;
             breaker.lightMatCandle = dayCandle;
-            breaker.nightMat = Player.Build.Material("night");
-            breaker.nightMatCandle = Player.Build.Material("nightCandle");
-            breaker.source = Player.Build.Sound(box);
-            breaker.on = Player.Build.Clip("on");
-            breaker.off = Player.Build.Clip("off");
+            breaker.nightMat = Material("night");
+            breaker.nightMatCandle = Material("nightCandle");
+            breaker.source = Sound(box);
+            breaker.on = Clip("on");
+            breaker.off = Clip("off");
         }
     }
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using static Player.Build;
 
 namespace Player
 {
@@ -9,18 +10,18 @@ namespace Player
         [Scene("Entance")]
         public static void Build()
         {
-            GameObject canvas = Player.Build.Ui("Canvas", null, default, default, typeof(BeginScene));
+            GameObject canvas = Ui("Canvas", null, default, default, typeof(BeginScene));
             BeginScene beginScene = canvas.GetComponent<BeginScene>();
-            Player.Build.Ui("bg", canvas.transform, default, default, typeof(Image));
+            Ui("bg", canvas.transform, default, default, typeof(Image));
             UnityAction[] modes = { beginScene.mode0, beginScene.mode1, beginScene.mode2, beginScene.mode3, beginScene.mode4 };
             beginScene.btn_adv = new GameObject[modes.Length];
             for (int i = 0; i < modes.Length; i++)
             {
                 float y = 1800 - 300 * i;
-                Transform button = Player.Build.Button("mode" + i, canvas.transform, modes[i], new Vector2(240, y), new Vector2(-240, y + 200 - Screen.height)).transform;
-                beginScene.btn_adv[i] = Player.Build.Ui("lock", button, new Vector2(500, 100), default, typeof(Image));
+                Transform button = Button("mode" + i, canvas.transform, modes[i], new Vector2(240, y), new Vector2(-240, y + 200 - Screen.height)).transform;
+                beginScene.btn_adv[i] = Ui("lock", button, new Vector2(500, 100), default, typeof(Image));
             }
-            Player.Build.Camera(new Vector3(0, 0, -10), Vector3.zero);
+            Camera(new Vector3(0, 0, -10), Vector3.zero);
         }
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Player.Build;
 
 namespace Player
 {
@@ -7,8 +8,8 @@ namespace Player
         [Scene("Entry")]
         public static void Build()
         {
-            Player.Build.Make("Entry", null, Vector3.zero, typeof(Entry));
-            Player.Build.Camera(new Vector3(0, 0, -10), Vector3.zero);
+            Make("Entry", null, Vector3.zero, typeof(Entry));
+            Camera(new Vector3(0, 0, -10), Vector3.zero);
         }
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Player.Build;
 
 namespace Player
 {
@@ -7,23 +8,23 @@ namespace Player
         [Scene("SaveMoney")]
         public static void Build()
         {
-            Player.Build.Camera(new Vector3(0, 0.6f, -1.2f), Vector3.zero);
-            Player.Build.Box("plane", null, new Vector3(0, 0.6f, -0.2f), new Vector3(4, 4, 0.001f), 2, "Knife");
-            AudioClip[] clips = Player.Build.Clips("coin", 3);
+            Camera(new Vector3(0, 0.6f, -1.2f), Vector3.zero);
+            Box("plane", null, new Vector3(0, 0.6f, -0.2f), new Vector3(4, 4, 0.001f), 2, "Knife");
+            AudioClip[] clips = Clips("coin", 3);
 
-            GameObject pig = Player.Build.Box("PiggyBank", null, new Vector3(0, 0.52f, 0), new Vector3(0.5f, 0.36f, 0.5f));
+            GameObject pig = Box("PiggyBank", null, new Vector3(0, 0.52f, 0), new Vector3(0.5f, 0.36f, 0.5f));
             PiggyBank piggyBank = pig.AddComponent<PiggyBank>();
             piggyBank.animator = pig.AddComponent<Animator>();
             piggyBank.smallPrefab = Engine.Prefab(Coin("coinSmall", SaveMoneyCoin.SaveMoneySize.Small, 0.05f, clips));
             piggyBank.middlePrfab = Engine.Prefab(Coin("coinMiddle", SaveMoneyCoin.SaveMoneySize.Middle, 0.06f, clips));
             piggyBank.largetPrefab = Engine.Prefab(Coin("coinLarge", SaveMoneyCoin.SaveMoneySize.Large, 0.07f, clips));
 
-            GameObject slot = Player.Build.Box("slot", pig.transform, new Vector3(0.0175f, 0.73f, -0.22f), new Vector3(0.2f, 0.06f, 0.1f));
+            GameObject slot = Box("slot", pig.transform, new Vector3(0.0175f, 0.73f, -0.22f), new Vector3(0.2f, 0.06f, 0.1f));
             slot.GetComponent<BoxCollider>().isTrigger = true;
             SaveMoneyEatTrigger eat = slot.AddComponent<SaveMoneyEatTrigger>();
             eat.pigAnimator = piggyBank.animator;
             eat.piggyBank = piggyBank;
-            Player.Build.Sound(slot, "eat");
+            Sound(slot, "eat");
 
             Wall("wallLeft", -0.3f, 90);
             Wall("wallRight", 0.3f, -90);
@@ -34,11 +35,11 @@ namespace Player
 
         static GameObject Coin(string name, SaveMoneyCoin.SaveMoneySize size, float diameter, AudioClip[] clips)
         {
-            GameObject coin = Player.Build.Make(name, null, Vector3.zero, typeof(MeshCollider));
+            GameObject coin = Make(name, null, Vector3.zero, typeof(MeshCollider));
             coin.tag = "Ball";
             coin.GetComponent<MeshCollider>().size = new Vector3(diameter, diameter, 0.01f);
-            Player.Build.Body(coin, false);
-            Player.Build.Sound(coin);
+            Body(coin, false);
+            Sound(coin);
             SaveMoneyCoin saveMoneyCoin = coin.AddComponent<SaveMoneyCoin>();
             saveMoneyCoin.size = size;
             saveMoneyCoin.clips = clips;
@@ -47,7 +48,7 @@ namespace Player
 
         static void Wall(string name, float x, float turn)
         {
-            GameObject wall = Player.Build.Box(name, null, new Vector3(x, 0.6f, -0.24f), new Vector3(1, 2, 0.04f));
+            GameObject wall = Box(name, null, new Vector3(x, 0.6f, -0.24f), new Vector3(1, 2, 0.04f));
             wall.transform.eulerAngles = new Vector3(0, turn, 0);
             wall.AddComponent<SaveMoneyWall>();
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using static Player.Build;
 
 namespace Player
 {
@@ -18,15 +19,15 @@ namespace Player
         [Scene("StartScene")]
         public static void Build()
         {
-            GameObject root = Player.Build.Ui("GameInstance", null);
+            GameObject root = Ui("GameInstance", null);
             GameInstance gameInstance = root.AddComponent<GameInstance>();
-            GameObject canvas = Player.Build.Ui("MainPageCanvas", root.transform);
+            GameObject canvas = Ui("MainPageCanvas", root.transform);
             MainPageCanvas mainPageCanvas = canvas.AddComponent<MainPageCanvas>();
             gameInstance.mainPageCanvas = mainPageCanvas;
 
-            GameObject mainBg = Player.Build.Ui("mainBg", canvas.transform, default, default, typeof(Image));
-            GameObject scrollView = Player.Build.Ui("MainPageScrollView", mainBg.transform, new Vector2(0, 300), new Vector2(0, -200), typeof(ScrollRect));
-            GameObject content = Player.Build.Ui("GameScenesContent", scrollView.transform);
+            GameObject mainBg = Ui("mainBg", canvas.transform, default, default, typeof(Image));
+            GameObject scrollView = Ui("MainPageScrollView", mainBg.transform, new Vector2(0, 300), new Vector2(0, -200), typeof(ScrollRect));
+            GameObject content = Ui("GameScenesContent", scrollView.transform);
             GameScenesContent gameScenesContent = content.AddComponent<GameScenesContent>();
             gameScenesContent.soSceneList = new SO_SceneList[games.GetLength(0)];
             for (int i = 0; i < games.GetLength(0); i++)
@@ -34,12 +35,12 @@ namespace Player
                 SO_SceneList game = ScriptableObject.CreateInstance<SO_SceneList>();
                 game.name = game.sceneName = games[i, 0];
                 game.gameName = games[i, 1];
-                game.img = Player.Build.Sprite(games[i, 0]);
+                game.img = Sprite(games[i, 0]);
                 bool needMotivation = games[i, 0] == "Hypnosis" || games[i, 0] == "MusicBox";
                 game.gameSceneType = needMotivation ? SO_SceneList.GameSceneType.needMotivation : SO_SceneList.GameSceneType.normal;
                 gameScenesContent.soSceneList[i] = game;
             }
-            GameObject page = Engine.Prefab(Player.Build.Ui("Page", null, default, default, typeof(GridLayoutGroup)));
+            GameObject page = Engine.Prefab(Ui("Page", null, default, default, typeof(GridLayoutGroup)));
             page.GetComponent<GridLayoutGroup>().cellSize = new Vector2(270, 300);
             page.GetComponent<GridLayoutGroup>().constraintCount = 4;
             gameScenesContent.pagePrefab = page;
@@ -50,66 +51,66 @@ namespace Player
             mainPageScrollView.gameScenesContent = gameScenesContent;
             mainPageCanvas.gameScenesContent = gameScenesContent;
             mainPageCanvas.mainBg = mainBg;
-            Player.Build.Button("random", mainBg.transform, gameScenesContent.LoadRandomScene, new Vector2(40, 60), new Vector2(-740, -2120));
-            Player.Build.Button("settings", mainBg.transform, mainPageCanvas.ShowMainConfig, new Vector2(740, 60), new Vector2(-40, -2120));
+            Button("random", mainBg.transform, gameScenesContent.LoadRandomScene, new Vector2(40, 60), new Vector2(-740, -2120));
+            Button("settings", mainBg.transform, mainPageCanvas.ShowMainConfig, new Vector2(740, 60), new Vector2(-40, -2120));
 
-            GameObject tabBar = Player.Build.Inactive(Player.Build.Ui("gameTabBar", canvas.transform, new Vector2(0, 2180), Vector2.zero));
+            GameObject tabBar = Inactive(Ui("gameTabBar", canvas.transform, new Vector2(0, 2180), Vector2.zero));
             GameTabBar gameTabBar = tabBar.AddComponent<GameTabBar>();
             mainPageCanvas.gameTabBar = tabBar;
-            gameTabBar.showConfigButton = Player.Build.Button("showConfigButton", tabBar.transform, gameTabBar.ShowConfigBar, new Vector2(920, 0)).gameObject;
-            GameObject configBar = Player.Build.Inactive(Player.Build.Ui("configBar", tabBar.transform, default, default, typeof(Image)));
+            gameTabBar.showConfigButton = Button("showConfigButton", tabBar.transform, gameTabBar.ShowConfigBar, new Vector2(920, 0)).gameObject;
+            GameObject configBar = Inactive(Ui("configBar", tabBar.transform, default, default, typeof(Image)));
             gameTabBar.configBar = configBar;
-            Player.Build.Button("hide", configBar.transform, gameTabBar.HideConfigBar, new Vector2(920, 0));
-            gameTabBar.shake = Player.Build.Toggle("shake", configBar.transform, gameTabBar.ShakeValueChanged, new Vector2(560, 0), new Vector2(-360, 0));
-            gameTabBar.sound = Player.Build.Toggle("sound", configBar.transform, gameTabBar.SoundValueChanged, new Vector2(740, 0), new Vector2(-180, 0));
-            Player.Build.Button("back", configBar.transform, gameTabBar.Finish, default, new Vector2(-920, 0));
+            Button("hide", configBar.transform, gameTabBar.HideConfigBar, new Vector2(920, 0));
+            gameTabBar.shake = Toggle("shake", configBar.transform, gameTabBar.ShakeValueChanged, new Vector2(560, 0), new Vector2(-360, 0));
+            gameTabBar.sound = Toggle("sound", configBar.transform, gameTabBar.SoundValueChanged, new Vector2(740, 0), new Vector2(-180, 0));
+            Button("back", configBar.transform, gameTabBar.Finish, default, new Vector2(-920, 0));
 
-            GameObject config = Player.Build.Inactive(Player.Build.Ui("mainConfig", canvas.transform, default, default, typeof(Image)));
+            GameObject config = Inactive(Ui("mainConfig", canvas.transform, default, default, typeof(Image)));
             MainConfig mainConfig = config.AddComponent<MainConfig>();
             mainPageCanvas.mainConfig = config;
-            Player.Build.Button("showPrivacy", config.transform, mainConfig.ShowPrivacy, new Vector2(140, 1400), new Vector2(-140, -800));
-            Player.Build.Button("showContact", config.transform, mainConfig.ShowContact, new Vector2(140, 1100), new Vector2(-140, -1100));
-            Player.Build.Button("closeConfig", config.transform, mainConfig.HideMainConfig, new Vector2(900, 2080), new Vector2(-40, -100));
+            Button("showPrivacy", config.transform, mainConfig.ShowPrivacy, new Vector2(140, 1400), new Vector2(-140, -800));
+            Button("showContact", config.transform, mainConfig.ShowContact, new Vector2(140, 1100), new Vector2(-140, -1100));
+            Button("closeConfig", config.transform, mainConfig.HideMainConfig, new Vector2(900, 2080), new Vector2(-40, -100));
             mainConfig.privacyPage = Page("privacyPage", config.transform, mainConfig.HidePrivacy);
             mainConfig.contactUpPage = Page("contactUpPage", config.transform, mainConfig.HideContact);
 
-            GameObject levelObject = Player.Build.Ui("LevelManager", root.transform);
+            GameObject levelObject = Ui("LevelManager", root.transform);
             LevelManager levelManager = levelObject.AddComponent<LevelManager>();
-            levelManager.loading = Player.Build.Inactive(Player.Build.Ui("loading", levelObject.transform, default, default, typeof(Image)));
+            levelManager.loading = Inactive(Ui("loading", levelObject.transform, default, default, typeof(Image)));
             gameInstance.levelManager = levelManager;
 
-            GameObject ads = Player.Build.Ui("AdsManager", null, Vector2.zero, new Vector2(0, -Screen.height));
+            GameObject ads = Ui("AdsManager", null, Vector2.zero, new Vector2(0, -Screen.height));
             AdsManager adsManager = ads.AddComponent<AdsManager>();
             // The SDK's test buttons have no area, so they cover no game: `click` reaches them.
-            Player.Build.Button("UI_ShowRewardedVideo", ads.transform, adsManager.UI_ShowRewardedVideo);
-            Player.Build.Button("UI_ShowIntersitial", ads.transform, adsManager.UI_ShowIntersitial);
-            Player.Build.Button("UI_ShowFullscreenVideo", ads.transform, adsManager.UI_ShowFullscreenVideo);
-            Player.Build.Button("UI_ShowBanner", ads.transform, adsManager.UI_ShowBanner);
-            Player.Build.Button("UI_HideBanner", ads.transform, adsManager.UI_HideBanner);
-            Player.Build.Button("UI_ShowSplash", ads.transform, adsManager.UI_ShowSplash);
-            Player.Build.Button("UI_SendTestEvent", ads.transform, adsManager.UI_SendTestEvent);
+            Button("UI_ShowRewardedVideo", ads.transform, adsManager.UI_ShowRewardedVideo);
+            Button("UI_ShowIntersitial", ads.transform, adsManager.UI_ShowIntersitial);
+            Button("UI_ShowFullscreenVideo", ads.transform, adsManager.UI_ShowFullscreenVideo);
+            Button("UI_ShowBanner", ads.transform, adsManager.UI_ShowBanner);
+            Button("UI_HideBanner", ads.transform, adsManager.UI_HideBanner);
+            Button("UI_ShowSplash", ads.transform, adsManager.UI_ShowSplash);
+            Button("UI_SendTestEvent", ads.transform, adsManager.UI_SendTestEvent);
 
-            gameInstance.umengManager = Player.Build.Make("UmengManager").AddComponent<UmengManager>();
-            Player.Build.Make("UmengAndroidLifeCycleCallBack").AddComponent<UmengAndroidLifeCycleCallBack>();
-            Player.Build.Camera(new Vector3(0, 1, -10), Vector3.zero);
+            gameInstance.umengManager = Make("UmengManager").AddComponent<UmengManager>();
+            Make("UmengAndroidLifeCycleCallBack").AddComponent<UmengAndroidLifeCycleCallBack>();
+            Camera(new Vector3(0, 1, -10), Vector3.zero);
         }
 
         /// <summary>The menu tile prefab: icon, game name, the lock of a game behind an ad, and the button.</summary>
         static GameObject Tile()
         {
-            GameObject tile = Engine.Prefab(Player.Build.Ui("SceneListItem", null, default, default, typeof(Button)));
+            GameObject tile = Engine.Prefab(Ui("SceneListItem", null, default, default, typeof(Button)));
             SceneListItem item = tile.AddComponent<SceneListItem>();
-            item.icon = Player.Build.Ui("icon", tile.transform, new Vector2(35, 100), new Vector2(-35, 0), typeof(Image)).GetComponent<Image>();
-            item.gameName = Player.Build.Label("gameName", tile.transform, "", default, new Vector2(0, -220));
-            item.needMotivetion = Player.Build.Inactive(Player.Build.Ui("needMotivetion", tile.transform, new Vector2(190, 220), default, typeof(Image)));
+            item.icon = Ui("icon", tile.transform, new Vector2(35, 100), new Vector2(-35, 0), typeof(Image)).GetComponent<Image>();
+            item.gameName = Label("gameName", tile.transform, "", default, new Vector2(0, -220));
+            item.needMotivetion = Inactive(Ui("needMotivetion", tile.transform, new Vector2(190, 220), default, typeof(Image)));
             item.btn = tile.GetComponent<Button>();
             return tile;
         }
 
         static GameObject Page(string name, Transform parent, UnityEngine.Events.UnityAction hide)
         {
-            GameObject page = Player.Build.Inactive(Player.Build.Ui(name, parent, default, default, typeof(Image)));
-            Player.Build.Button(name.Replace("Page", "Close"), page.transform, hide, new Vector2(900, 2080), new Vector2(-40, -100));
+            GameObject page = Inactive(Ui(name, parent, default, default, typeof(Image)));
+            Button(name.Replace("Page", "Close"), page.transform, hide, new Vector2(900, 2080), new Vector2(-40, -100));
             return page;
         }
     }
