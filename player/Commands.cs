@@ -158,7 +158,7 @@ namespace Player
                 case null:
                     return "null";
                 case UnityEngine.Object o:
-                    return o ? o.name : "null";
+                    return !o ? "null" : o.name != "" ? o.name : o.GetType().Name;
                 case float f:
                     return f.ToString("0.###", CultureInfo.InvariantCulture);
                 case string s:
