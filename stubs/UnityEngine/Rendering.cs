@@ -99,7 +99,8 @@ namespace UnityEngine
         }
 
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
-        public Vector3 GetPosition(int index) => positions[index];
+        /// <summary>As in Unity, an index past the positions gives zero rather than an exception.</summary>
+        public Vector3 GetPosition(int index) => index < positions.Length ? positions[index] : Vector3.zero;
     }
 
     public class Sprite : Object
