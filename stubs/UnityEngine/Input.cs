@@ -62,7 +62,6 @@ namespace UnityEngine
             Phone.pending.Clear();
             Phone.keys.Clear();
             EventSystem.pointers.Clear();
-            Application.Reset();
         }
 
         /// <summary>The input step of a frame: this frame's touches, then mouse and pointer events.</summary>
