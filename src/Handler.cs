@@ -90,7 +90,7 @@ public class Handler : MonoBehaviour
             var touch = GetTouch();
             if (touch.phase == TouchPhase.Moved)
             {
-                readAngleDelta = GetRealAngle() - beforeRealAngle;
+                readAngleDelta = Mathf.DeltaAngle(beforeRealAngle, GetRealAngle());
                 // Adds up absolute movement, capped at 15. Anything past 15 in one frame is
                 // dropped, so at most one click per frame.
                 totalAngleDelta = Mathf.Clamp(totalAngleDelta + Mathf.Abs(readAngleDelta), 0f, 15f);

@@ -76,7 +76,7 @@ public class TuoluoEdge : MonoBehaviour
                 angle = 360f + angle;
             }
 
-            deltaAngle = angle - beforeAngle;
+            deltaAngle = Mathf.DeltaAngle(beforeAngle, angle);
 
             tuoluo.Rotate(deltaAngle);
 

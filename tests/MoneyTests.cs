@@ -173,6 +173,15 @@ namespace Tests
         }
 
         [Fact]
+        public void ATurnAcrossUpCountsTheShortWayRound()
+        {
+            App app = new App("Gear").Run("down 447.29 1455.32\n" + Around(540, 1170, "", 348, 354, 0) + "up");
+            Assert.Equal(6, float.Parse(app.Lines.Last(l => l != "sound click" && l != "vibrate 150")), 0);
+            app.Run("wait 0.2");
+            Assert.InRange(Y(app, "Handler"), 20, 90);
+        }
+
+        [Fact]
         public void AClickEvery15DegreesAndNoneAfterAPause()
         {
             App app = new App("Gear").Run("down 540 1470\n" + Around(540, 1170, "", 6, 12));

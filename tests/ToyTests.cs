@@ -124,6 +124,14 @@ namespace Tests
         }
 
         [Fact]
+        public void TuoluoSpunAcrossForwardCountsTheShortWayRound()
+        {
+            App app = new App("Tuoluo").Run("down 471.6 1357.94\nmove 512.17 1368.05\nmove 557.43 1369.24\nup");
+            Assert.Equal(13, app.Get<Tuoluo>("Tuoluo").rotateSpeed, 1);
+            Assert.Contains("sound spin", app.Lines);
+        }
+
+        [Fact]
         public void TuoluoSoundLoopsFromSpeedThreeAndStopsUnderIt()
         {
             App app = new App("Tuoluo");

@@ -255,6 +255,12 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0, length);
 
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = Repeat(target - current, 360);
+            return delta > 180 ? delta - 360 : delta;
+        }
+
         public static float MoveTowards(float current, float target, float maxDelta)
         {
             return MathF.Abs(target - current) <= maxDelta ? target : current + MathF.Sign(target - current) * maxDelta;
