@@ -167,7 +167,8 @@ namespace Tests
             app.Run("down 540 1872\nmove 540 1521");
             Assert.Equal(0.34f, handle.position.y, 3);
             Assert.Equal("Slash", zipper.state);
-            Assert.InRange(zipper.normalizedTime, 0.26f / 1.2f, 0.26f / 1.2f + 0.02f);
+            app.Run("wait 0.5");
+            Assert.Equal(0.26f / 1.2f, zipper.normalizedTime, 3);
             app.Run("move 540 1755\nmove 540 450");
             Assert.Equal(0.44f, handle.position.y, 3);
             app.Run("move 540 927");

@@ -27,6 +27,8 @@ namespace Player
         {
             GameObject zipperObject = Make("Zipper", null, Vector3.zero, typeof(Animator));
             Animator animator = zipperObject.GetComponent<Animator>();
+            // Zipper and ZipperController scrub their poses with Play(state, 0, t): the states hold.
+            animator.speed = 0;
             Animation(animator, "Idle", 1, true);
             Animation(animator, "Slash", 1, false);
             Animation(animator, "Fly", 1, false);
@@ -36,6 +38,7 @@ namespace Player
 
             GameObject handle = Box("ZipperController", zipperObject.transform, new Vector3(0, 0.6f, 0), new Vector3(0.12f, 0.16f, 0.05f));
             Animator handleAnimator = handle.AddComponent<Animator>();
+            handleAnimator.speed = 0;
             Animation(handleAnimator, "Idle", 1, true);
             Animation(handleAnimator, "Rotate", 1, true);
             ZipperController controller = handle.AddComponent<ZipperController>();
