@@ -52,16 +52,18 @@ namespace Tests
         }
 
         [Fact]
-        public void NormalTileLoadsBehindTheOverlayAndEveryFourthLaunchNeedsAnAd()
+        public void TileTappedOnEitherPageLoadsBehindTheOverlayAndEveryFourthLaunchNeedsAnAd()
         {
-            App app = new App().Run("click 断路器");
+            App app = new App().Run("tap 405 1910");
             Assert.True(app.Find("loading").activeSelf);
             app.Run("wait 0.05");
-            Assert.Contains("scene Duanluqi", app.Lines);
+            Assert.Contains("scene Radish", app.Lines);
             Assert.False(app.Find("loading").activeSelf);
             Assert.True(app.Find("gameTabBar").activeSelf);
             Assert.False(app.Find("mainBg").activeSelf);
-            app.Run(Back + "\nclick 齿轮\nwait 0.05\n" + Back + "\nclick 断路器\nwait 0.05\n" + Back);
+            app.Run(Back + "\ndrag 900 1200 300 1200\nwait 0.4\ntap 135 1910\nwait 0.05");
+            Assert.Contains("scene Gear", app.Lines);
+            app.Run(Back + "\nclick 断路器\nwait 0.05\n" + Back);
             app.Take();
             app.Run("click 齿轮\nwait 0.05");
             Assert.Equal(new[] { "广告不可用" }, app.Take());
@@ -170,11 +172,10 @@ namespace Tests
         }
 
         [Fact]
-        public void PauseResumeQuitAndPagesAreReported()
+        public void PagesAndOnePauseResumeQuitAreReportedAfterReturns()
         {
-            App app = new App("Duanluqi").Run("pause\nresume\n" + Back + "\nquit");
-            Assert.Equal(new[] { "umeng PageBegin 断路器", "umeng onPause", "umeng onResume", "umeng PageEnd 断路器" }, app.Lines.Where(l => l.StartsWith("umeng ") && !l.Contains("StartWith")).Take(4));
-            Assert.Equal("umeng onKillProcess", app.Lines.Last());
+            App app = new App("Duanluqi").Run(Back + "\nclick 齿轮\nwait 0.05\n" + Back + "\npause\nresume\nquit");
+            Assert.Equal(new[] { "umeng PageBegin 断路器", "umeng PageEnd 断路器", "umeng PageBegin 齿轮", "umeng PageEnd 齿轮", "umeng onPause", "umeng onResume", "umeng onKillProcess" }, app.Lines.Where(l => l.StartsWith("umeng ") && !l.Contains("StartWith")));
         }
     }
 }

@@ -90,8 +90,8 @@ namespace Player
             Button("UI_ShowSplash", ads.transform, adsManager.UI_ShowSplash);
             Button("UI_SendTestEvent", ads.transform, adsManager.UI_SendTestEvent);
 
-            gameInstance.umengManager = Make("UmengManager").AddComponent<UmengManager>();
-            Make("UmengAndroidLifeCycleCallBack").AddComponent<UmengAndroidLifeCycleCallBack>();
+            gameInstance.umengManager = Make("UmengManager", root.transform).AddComponent<UmengManager>();
+            Make("UmengAndroidLifeCycleCallBack", root.transform).AddComponent<UmengAndroidLifeCycleCallBack>();
             Camera(new Vector3(0, 1, -10), Vector3.zero);
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI and UnityEngine.Events: rects on the screen, the UI components as
-// data and events, GridLayoutGroup cells and ScrollRect's horizontal drag.
+// data and events, GridLayoutGroup cells and ScrollRect's horizontal pages and drag.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +21,12 @@ namespace UnityEngine
             {
                 RectTransform parentRect = parent as RectTransform;
                 Rect outer = parentRect == null ? new Rect(0, 0, Screen.width, Screen.height) : parentRect.ScreenRect;
+                UI.ScrollRect scroll = parentRect?.parent?.GetComponent<UI.ScrollRect>();
+                if (scroll != null && scroll.content == parentRect)
+                {
+                    // The scrolled content holds its pages side by side, each as wide as the view.
+                    outer.x += (GetSiblingIndex() - scroll.horizontalNormalizedPosition * (parent.childCount - 1)) * outer.width;
+                }
                 UI.GridLayoutGroup grid = parentRect?.GetComponent<UI.GridLayoutGroup>();
                 if (grid != null && grid.enabled)
                 {
