@@ -25,34 +25,35 @@ public class GameManager : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        for (int i = 0; i < Input.touchCount; i++)
+        for (int t = 0; t < Input.touchCount; t++)
         {
-            // At most 3 touches are handled, which matches the size of the per-finger arrays; a
-            // fourth touch ends this frame's loop.
+            // The per-finger arrays are indexed by finger id, which stays the same when an earlier
+            // finger lifts; fingers 0 to 2 are handled, which matches the arrays' size.
+            int i = Input.touches[t].fingerId;
             if (i >= 3)
             {
-                return;
+                continue;
             }
-            touch[i] = Input.touches[i];
+            touch[i] = Input.touches[t];
 
-            Ray mouseRay = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
+            Ray mouseRay = Camera.main.ScreenPointToRay(Input.GetTouch(t).position);
             RaycastHit hit;
             if(Physics.Raycast(mouseRay, out hit))
             {
                 point[i] = hit.point;
-                // A touch that lands outside an "area" collider ends this frame's loop, so any
-                // later touches are skipped this frame too. When nothing is hit, point[i] keeps
-                // its last value.
-                if (hit.collider.gameObject.tag != "area")
+                // A touch that lands outside an "area" collider is skipped, unless it is the
+                // release of a finger whose trail is still there. When nothing is hit, point[i]
+                // keeps its last value.
+                if (hit.collider.gameObject.tag != "area" && !(touch[i].phase == TouchPhase.Ended && moveEff[i]))
                 {
-                    return;
+                    continue;
                 }
             }
             switch (touch[i].phase)
             {
                 case TouchPhase.Began:
                     GameObject eff = GameObject.Instantiate(moveParticle, bg.transform);
-                    // The trail effect is kept per finger index so that Moved and Ended find it
+                    // The trail effect is kept per finger id so that Moved and Ended find it
                     // again.
                     moveEff[i] = eff;
                     moveEff[i].transform.position = point[i];
@@ -70,6 +71,7 @@ public class GameManager : MonoBehaviour {
                         eff2.transform.position = moveEff[i].transform.position;
                     }
                     Destroy(moveEff[i], 3f);
+                    moveEff[i] = null;
                     Destroy(eff2, 2f);
                     break;
                 case TouchPhase.Canceled:

@@ -28,14 +28,16 @@ public class GameManager4 : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        for (int i = 0; i < Input.touchCount; i++)
+        for (int t = 0; t < Input.touchCount; t++)
         {
+            // Indexed by finger id, which stays the same when an earlier finger lifts.
+            int i = Input.touches[t].fingerId;
             if (i >= 3)
             {
-                return;
+                continue;
             }
-            touch[i] = Input.touches[i];
-            Ray mouseRay = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
+            touch[i] = Input.touches[t];
+            Ray mouseRay = Camera.main.ScreenPointToRay(Input.GetTouch(t).position);
             // The point lies distance units along the ray direction from the origin, not from the
             // camera position, so with the camera at the origin a touch is drawn 500 units away.
             point[i] = mouseRay.direction*distance;
