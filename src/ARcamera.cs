@@ -27,6 +27,14 @@ public class ARcamera : MonoBehaviour {
 	}
 
 
+    private void OnDestroy()
+    {
+        if (webCameraTexture != null)
+        {
+            webCameraTexture.Stop();
+        }
+    }
+
     public void quitAR()
     {
         // Throws if Start never created the texture, for example when permission was denied.

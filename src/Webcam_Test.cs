@@ -24,8 +24,8 @@ public class Webcam_Test : MonoBehaviour
     private void Update()
     {
         AdjustmentRawimage();
-        // On Android the camera is opened here once, if permission exists but the start coroutine
-        // left the texture null. isFirst stops repeat attempts.
+        // On Android the camera is opened here once, if permission exists while the texture is
+        // still null. isFirst stops repeat attempts.
         if (cameraTexture == null)
         {
             bool isAllowCamera = Application.HasUserAuthorization(UserAuthorization.WebCam);
@@ -61,6 +61,14 @@ public class Webcam_Test : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        if (cameraTexture != null)
+        {
+            cameraTexture.Stop();
+        }
+    }
+
     void InitData()
     {
         background = transform.GetComponent<RawImage>();
@@ -72,7 +80,8 @@ public class Webcam_Test : MonoBehaviour
     {
         // Waits until the user has answered the camera permission prompt.
         yield return Application.RequestUserAuthorization(UserAuthorization.WebCam);
-        if (Application.HasUserAuthorization(UserAuthorization.WebCam))
+        // Update has already opened the camera if the permission was granted before.
+        if (Application.HasUserAuthorization(UserAuthorization.WebCam) && cameraTexture == null)
         {
             WebCamDevice[] devices = WebCamTexture.devices;
             string backCameraName = devices[0].name;
