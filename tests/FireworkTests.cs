@@ -77,6 +77,21 @@ namespace Tests
         }
 
         [Fact]
+        public void EachTrailStaysWithItsFingerWhenAnEarlierFingerLifts()
+        {
+            foreach (string scene in new[] { "firework", "mode3", "mode4" })
+            {
+                App app = Open(scene, "wait 0.5\ndown 300 800 0\ndown 700 1400 1\nup 0\nmove 600 1200 1");
+                Vector3[] trails = Engine.Live().Where(g => g.name == "trail(Clone)").Select(g => Camera.main.WorldToScreenPoint(g.transform.position)).ToArray();
+                Assert.Equal(2, trails.Length);
+                Near(new Vector3(300, 800), new Vector3(trails[0].x, trails[0].y));
+                Near(new Vector3(600, 1200), new Vector3(trails[1].x, trails[1].y));
+                app.Run("up 1\nwait 3.1");
+                Assert.Equal(0, Count("trail"));
+            }
+        }
+
+        [Fact]
         public void C1ButtonPicksItsFireworkATapSetsItOffAndEffectsClear()
         {
             App app = new App("c1");
@@ -148,6 +163,24 @@ namespace Tests
             Transform burst = Engine.Live().First(g => g.name.StartsWith("burst")).transform;
             Near(trail.position, burst.position);
             Near(Vector3.one * 6, burst.localScale);
+        }
+
+        [Fact]
+        public void EachCameraViewOpensOneCameraAndStopsItWhenLeft()
+        {
+            App app = Open("mode3");
+            WebCamTexture texture = (WebCamTexture)app.Get<RawImage>("ARcamera").texture;
+            app.Run("click back\nwait 0.05");
+            Assert.False(texture.isPlaying);
+            app.Run("click mode4\nwait 0.05");
+            texture = (WebCamTexture)app.Get<RawImage>("Webcam").texture;
+            app.Run("click back\nwait 0.05\nclick mode4\nwait 0.0167");
+            Assert.False(texture.isPlaying);
+            RawImage picture = app.Get<RawImage>("Webcam");
+            texture = (WebCamTexture)picture.texture;
+            app.Run("wait 0.05");
+            Assert.Same(texture, picture.texture);
+            Assert.True(texture.isPlaying);
         }
 
         [Fact]
