@@ -89,6 +89,7 @@ public class HammerSceneRuler : MonoBehaviour
             yield return null;
             passedTime = Mathf.Clamp(passedTime + Time.deltaTime, 0, 0.5f);
         }
+        wall.transform.position = new Vector3(0f, wall.transform.position.y, wall.transform.position.z);
 
         //重置锤子
         yield return new WaitForSeconds(0.5f);
@@ -102,6 +103,7 @@ public class HammerSceneRuler : MonoBehaviour
             yield return null;
             passedTime = Mathf.Clamp(passedTime + Time.deltaTime, 0, 0.25f);
         }
+        wall.transform.position = new Vector3(4f, wall.transform.position.y, wall.transform.position.z);
 
         // New nails spawn only after the wall is back at x 4.
         dingziSpawner.Spawn(5);

@@ -36,12 +36,13 @@ public class MainPageScrollView : MonoBehaviour, IEndDragHandler, IBeginDragHand
     {
 
 
+        // Pages that Init destroys are removed only at frame end, so they are counted before Init
+        // and taken off the count after it.
+        int oldPageCount = scrollRect.content.childCount;
         gameScenesContent.Init();
 
 
-        // Pages that Init destroys are removed only at frame end, so on a re-init this count still
-        // includes them.
-        childCount = scrollRect.content.childCount;
+        childCount = scrollRect.content.childCount - oldPageCount;
     }
 
     /// <summary>

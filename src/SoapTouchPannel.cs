@@ -28,8 +28,12 @@ public class SoapTouchPannel : MonoBehaviour, IPointerDownHandler, IPointerUpHan
         if (eventData.pointerId == fingerId)
         {
             fingerId = -1;
-            // On release the knife's target becomes its current spot, so it stops there.
-            soapKnife.targetPosition = new Vector2(soapKnife.gameObject.transform.position.x, soapKnife.transform.position.z);
+            // On release the knife's target becomes its current spot, so it stops there. During the
+            // slide the old knife is gone and the new one has not registered yet.
+            if (soapKnife)
+            {
+                soapKnife.targetPosition = new Vector2(soapKnife.gameObject.transform.position.x, soapKnife.transform.position.z);
+            }
         }
     }
 
