@@ -18,12 +18,12 @@ public class BalliardHole : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.TryGetComponent<BilliardBallPlayer>(out BilliardBallPlayer bb))
+        if (other.gameObject.TryGetComponent<BilliardBallPlayer>(out BilliardBallPlayer cueBall))
         {
             // Removing the cue ball's collider and zeroing its speed keeps it from being hit while
             // it falls.
             Destroy(other.GetComponent<SphereCollider>());
-            bb.speed = 0;
+            cueBall.speed = 0;
         }
         // Requires a Rigidbody on anything that enters.
         Rigidbody rigidbody = other.gameObject.GetComponent<Rigidbody>();

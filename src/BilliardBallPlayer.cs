@@ -61,14 +61,13 @@ public class BilliardBallPlayer : MonoBehaviour
 	{
 		if (fingerId != -1)
 		{
-			Ray p = Camera.main.ScreenPointToRay(GetTouch().position);
+			Ray ray = Camera.main.ScreenPointToRay(GetTouch().position);
 			var distance = Mathf.Clamp(Vector2.Distance(GetTouch().position, pressedPosition) / Screen.safeArea.width, 0, 1);
 			RaycastHit hit;
-			if (Physics.Raycast(p, out hit, 100000f, 1 << 6))
+			if (Physics.Raycast(ray, out hit, 100000f, 1 << 6))
 			{
 				// The ball is shot away from the aim point, like pulling back a sling.
-				Vector3 tmp2 = lineRender.GetPosition(0) - lineRender.GetPosition(1);
-				direction = tmp2.normalized;
+				direction = (lineRender.GetPosition(0) - lineRender.GetPosition(1)).normalized;
 				// A drag of half the width gives half of maxSpeed.
 				speed = distance * maxSpeed;
 				r.AddForce(direction * speed, ForceMode.VelocityChange);
@@ -88,9 +87,9 @@ public class BilliardBallPlayer : MonoBehaviour
 		RaycastHit hit;
 		Physics.Raycast(transform.position, direction, out hit);
 		Debug.DrawLine(transform.position, transform.position + direction*100, Color.red, 10);
-		Vector3 tmp = Vector3.Reflect(direction, reflectNormal);
-		Debug.DrawLine(hit.point, hit.point + tmp * 100, Color.red, 10);
-		return tmp;
+		Vector3 reflected = Vector3.Reflect(direction, reflectNormal);
+		Debug.DrawLine(hit.point, hit.point + reflected * 100, Color.red, 10);
+		return reflected;
 	}
 
 	public Touch GetTouch()

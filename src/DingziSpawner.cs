@@ -28,16 +28,16 @@ public class DingziSpawner : MonoBehaviour
         Vector3 dimensionMin = boxCollider.bounds.min, dimensionMax = boxCollider.bounds.max;
 
         //按网格划分
-        float cellDimensionX = (dimensionMax.x - dimensionMin.x) / (float)arrayDimension;
-        float cellDimensionZ = (dimensionMax.z - dimensionMin.z) / (float)arrayDimension;
-        Vector3[,] tempPosition = new Vector3[arrayDimension, arrayDimension];
+        float cellDimensionX = (dimensionMax.x - dimensionMin.x) / arrayDimension;
+        float cellDimensionZ = (dimensionMax.z - dimensionMin.z) / arrayDimension;
+        Vector3[,] cellCentres = new Vector3[arrayDimension, arrayDimension];
         for (int i = 0; i < arrayDimension; i++)
         {
             for (int j = 0; j < arrayDimension; j++)
             {
                 // Cell centres at y 0. For example, a 1-unit-wide box with 5 cells puts x at 0.1,
                 // 0.3 ... 0.9 from min.
-                tempPosition[i, j] = new Vector3(dimensionMin.x + i * cellDimensionX + cellDimensionX / 2, 0, dimensionMin.z + cellDimensionZ * j + cellDimensionZ / 2);
+                cellCentres[i, j] = new Vector3(dimensionMin.x + i * cellDimensionX + cellDimensionX / 2, 0, dimensionMin.z + cellDimensionZ * j + cellDimensionZ / 2);
             }
         }
 
@@ -46,11 +46,11 @@ public class DingziSpawner : MonoBehaviour
         {
             // The int max is exclusive, so this is 1 or 2.
             int total = Random.Range(1, 3);
-            List<int> tempList = new List<int>();
+            List<int> freeRows = new List<int>();
             for (int j = 0; j < arrayDimension; j++)
             {
                 //将这一列可以排布的行放到集合
-                tempList.Add(j);
+                freeRows.Add(j);
             }
             while (total != 0)
             {
@@ -60,12 +60,12 @@ public class DingziSpawner : MonoBehaviour
                 // destroys them.
                 HammerSceneRuler.instance.dingzi.Add(dingzi.GetComponent<Dingzi>());
                 //随机取一行并生成
-                int line = tempList[Random.Range(0, tempList.Count)];
-                dingzi.transform.position = tempPosition[i, line];
+                int line = freeRows[Random.Range(0, freeRows.Count)];
+                dingzi.transform.position = cellCentres[i, line];
 
                 total--;
                 //将已生成的位置移除集合
-                tempList.Remove(line);
+                freeRows.Remove(line);
             }
         }
     }

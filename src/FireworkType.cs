@@ -20,7 +20,7 @@ public class FireworkType : MonoBehaviour {
         // Sibling index minus 1, so the first sibling is not a button; the button at sibling index
         // 1 picks endParticle[0].
         GameManager3.instance.fireworkType = transform.GetSiblingIndex() - 1;
-        GameObject ft = Instantiate(GameManager3.instance.endParticle[GameManager3.instance.fireworkType]);
-        Destroy(ft,6.0f);
+        GameObject firework = Instantiate(GameManager3.instance.endParticle[GameManager3.instance.fireworkType]);
+        Destroy(firework,6.0f);
     }
 }

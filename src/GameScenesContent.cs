@@ -107,17 +107,17 @@ public class GameScenesContent : MonoBehaviour
 
         // Needs at least one normal game under this content. With none, indexing the empty list
         // throws.
-        SO_SceneList resu= list[Random.Range(0, list.Count)];
+        SO_SceneList randomScene = list[Random.Range(0, list.Count)];
 
         // Same launch rule as SceneListItem.Click: three direct loads, then a full-screen ad.
         if (GameInstance.instance.clickCount<=2)
         {
             GameInstance.instance.clickCount++;
-            GameInstance.instance.levelManager.LoadScene(resu.sceneName);
+            GameInstance.instance.levelManager.LoadScene(randomScene.sceneName);
         }
         else
         {
-            AdsManager.instance.FullScreenAds(resu);
+            AdsManager.instance.FullScreenAds(randomScene);
         }
     }
 }

@@ -67,15 +67,15 @@ public class GameTabBar : MonoBehaviour
     }
 
 
-    public void ShakeValueChanged(bool flag)
+    public void ShakeValueChanged(bool isOn)
     {
-        GameInstance.instance.isVibrate = flag;
+        GameInstance.instance.isVibrate = isOn;
     }
 
-    public void SoundValueChanged(bool flag)
+    public void SoundValueChanged(bool isOn)
     {
         // The toggle means sound on, so mute is its inverse.
-        GameInstance.instance.isMute =!flag;
+        GameInstance.instance.isMute =!isOn;
       
         if (GameInstance.instance.isMute)
         {

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class Hammer : MonoBehaviour
 {
-    Coroutine c;
+    Coroutine moveCoroutine;
     public Animator animator;
     public BoxCollider boxCollider;
     //击中木墩的次数
@@ -32,14 +32,14 @@ public class Hammer : MonoBehaviour
     public void Move(Vector3 position)
     {
         // Taps are ignored while a move is running.
-        if (c == null)
+        if (moveCoroutine == null)
         {
             count = 1;
             // The collider is off during travel so passing over nails does not hit them. It is
             // re-enabled on arrival.
             boxCollider.enabled = false;
             animator.SetBool("ReadyAttack", true);
-            c = StartCoroutine(MoveTo(new Vector3(position.x, transform.position.y, position.z - 0.932f)));
+            moveCoroutine = StartCoroutine(MoveTo(new Vector3(position.x, transform.position.y, position.z - 0.932f)));
         }
     }
 
@@ -58,15 +58,15 @@ public class Hammer : MonoBehaviour
         animator.SetBool("ReadyAttack", false);
         boxCollider.enabled = true;
         // Cleared before the hit check, so the next tap can start a move right away.
-        c = null;
+        moveCoroutine = null;
 
         // A zero-distance box cast, so only boxes overlapping at particleTransform are found. A
         // "Ball" tag counts as a nail.
-        RaycastHit[] rs = Physics.BoxCastAll(particleTransform.position, new Vector3(0.07f, 0.4f, 0.06f), transform.up, Quaternion.identity, 0f);
+        RaycastHit[] hits = Physics.BoxCastAll(particleTransform.position, new Vector3(0.07f, 0.4f, 0.06f), transform.up, Quaternion.identity, 0f);
         bool haveHitDingzi = false;
-        for (int i = 0; i < rs.Length; i++)
+        for (int i = 0; i < hits.Length; i++)
         {
-            if (rs[i].collider.gameObject.tag.Equals("Ball"))
+            if (hits[i].collider.gameObject.tag.Equals("Ball"))
             {
                 haveHitDingzi = true;
                 GameObject go = Instantiate(dingziParticlePrefab);

@@ -6,26 +6,26 @@ public class HuaRongDaoGrid : MonoBehaviour
 {
     public List<Sprite> sprites;
     public HuarongItem[] items;
-    Sprite[] newSprite;
+    Sprite[] shuffledSprites;
     void Start()
     {
         //随机图片，确保所有图片最终都会被随机到，不会有遗漏
-        newSprite = new Sprite[sprites.Count];
+        shuffledSprites = new Sprite[sprites.Count];
         // Each draw removes the sprite it picked, which shuffles the sprites with no repeats; this
         // empties the sprites list, and items needs no more entries than there are sprites.
-        for (int i = 0; i < newSprite.Length; i++)
+        for (int i = 0; i < shuffledSprites.Length; i++)
         {
             int index = Random.Range(0, sprites.Count);
-            newSprite[i] = sprites[index];
+            shuffledSprites[i] = sprites[index];
             sprites.RemoveAt(index);
         }
-        for (int i = 0; i < newSprite.Length; i++)
+        for (int i = 0; i < shuffledSprites.Length; i++)
         {
-            Debug.Log(newSprite[i].name);
+            Debug.Log(shuffledSprites[i].name);
         }
         for (int i = 0; i < items.Length; i++)
         {
-            items[i].img.sprite = newSprite[i];
+            items[i].img.sprite = shuffledSprites[i];
         }
         Umeng.Analytics.PageBegin("华容道");
     }

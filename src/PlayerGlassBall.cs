@@ -141,10 +141,10 @@ public class PlayerGlassBall : MonoBehaviour
         r.velocity = Vector3.zero;
         r.useGravity = false;
         r.isKinematic = true;
-        Vector3 currentpPosition = new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z);
+        Vector3 raisedPosition = new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z);
         while (passedTime < 0.5f)
         {
-            transform.position = Vector3.Lerp(currentpPosition, startPosition.transform.position, passedTime / 0.5f);
+            transform.position = Vector3.Lerp(raisedPosition, startPosition.transform.position, passedTime / 0.5f);
             yield return null;
             passedTime = Mathf.Clamp(passedTime + Time.deltaTime, 0, 0.5f);
         }

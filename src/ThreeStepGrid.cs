@@ -3,12 +3,12 @@ using UnityEngine;
 
 public class ThreeStepGrid : MonoBehaviour
 {
-    private BoxCollider c;
+    private BoxCollider boxCollider;
     private Coroutine placeCoroutine;
 
     void Start()
     {
-        c = GetComponent<BoxCollider>();
+        boxCollider = GetComponent<BoxCollider>();
     }
 
     void Update()
@@ -40,7 +40,7 @@ public class ThreeStepGrid : MonoBehaviour
     public bool AlreadyHasPiece()
     {
         // A cell is filled when any layer-8 collider overlaps its box.
-        if (0 == Physics.OverlapBox(transform.position, c.bounds.size / 2, Quaternion.identity, 1 << 8).Length)
+        if (0 == Physics.OverlapBox(transform.position, boxCollider.bounds.size / 2, Quaternion.identity, 1 << 8).Length)
         {
             return false;
         }

@@ -128,24 +128,24 @@ public class ThreeStepRuler : MonoBehaviour
 
     private IEnumerator NpcPlacePiece()
     {
-        List<ThreeStepChecker> tempCheckers = new List<ThreeStepChecker>();
+        List<ThreeStepChecker> npcWinCheckers = new List<ThreeStepChecker>();
         for (int i = 0; i < checkers.Length; i++)
         {
             if (checkers[i].CheckMayNpcSuccess())
             {
-                tempCheckers.Add(checkers[i]);
+                npcWinCheckers.Add(checkers[i]);
             }
         }
-        if (tempCheckers.Count != 0)
+        if (npcWinCheckers.Count != 0)
         {
-            var results = Physics.RaycastAll(tempCheckers[0].gameObject.transform.position, tempCheckers[0].gameObject.transform.forward, 10000f, 1 << 6);
+            var results = Physics.RaycastAll(npcWinCheckers[0].gameObject.transform.position, npcWinCheckers[0].gameObject.transform.forward, 10000f, 1 << 6);
             for (int i = 0; i < results.Length; i++)
             {
-                ThreeStepGrid tmp = results[i].collider.gameObject.GetComponent<ThreeStepGrid>();
-                if (!tmp.AlreadyHasPiece())
+                ThreeStepGrid grid = results[i].collider.gameObject.GetComponent<ThreeStepGrid>();
+                if (!grid.AlreadyHasPiece())
                 {
-                    GameObject obj = GameObject.Instantiate(instance.npcPiecePrefab);
-                    obj.transform.position = tmp.gameObject.transform.position;
+                    GameObject piece = GameObject.Instantiate(instance.npcPiecePrefab);
+                    piece.transform.position = grid.gameObject.transform.position;
                     PlayPlacePiece();
                     yield return new WaitForSeconds(0.5f);
                     isPlayerStep = true;
@@ -155,24 +155,24 @@ public class ThreeStepRuler : MonoBehaviour
             }
         }
 
-        List<ThreeStepChecker> tempCheckers2 = new List<ThreeStepChecker>();
+        List<ThreeStepChecker> playerWinCheckers = new List<ThreeStepChecker>();
         for (int i = 0; i < checkers.Length; i++)
         {
             if (checkers[i].CheckMayPlayerSuccess())
             {
-                tempCheckers2.Add(checkers[i]);
+                playerWinCheckers.Add(checkers[i]);
             }
         }
-        if (tempCheckers2.Count != 0)
+        if (playerWinCheckers.Count != 0)
         {
-            var results = Physics.RaycastAll(tempCheckers2[0].gameObject.transform.position, tempCheckers2[0].gameObject.transform.forward, 10000f, 1 << 6);
+            var results = Physics.RaycastAll(playerWinCheckers[0].gameObject.transform.position, playerWinCheckers[0].gameObject.transform.forward, 10000f, 1 << 6);
             for (int i = 0; i < results.Length; i++)
             {
-                ThreeStepGrid tmp = results[i].collider.gameObject.GetComponent<ThreeStepGrid>();
-                if (!tmp.AlreadyHasPiece())
+                ThreeStepGrid grid = results[i].collider.gameObject.GetComponent<ThreeStepGrid>();
+                if (!grid.AlreadyHasPiece())
                 {
-                    GameObject obj = GameObject.Instantiate(instance.npcPiecePrefab);
-                    obj.transform.position = tmp.gameObject.transform.position;
+                    GameObject piece = GameObject.Instantiate(instance.npcPiecePrefab);
+                    piece.transform.position = grid.gameObject.transform.position;
                     PlayPlacePiece();
                     yield return new WaitForSeconds(0.5f);
                     isPlayerStep = true;
@@ -186,8 +186,8 @@ public class ThreeStepRuler : MonoBehaviour
         {
             if (!grids[i].AlreadyHasPiece())
             {
-                GameObject obj = GameObject.Instantiate(instance.npcPiecePrefab);
-                obj.transform.position = grids[i].gameObject.transform.position;
+                GameObject piece = GameObject.Instantiate(instance.npcPiecePrefab);
+                piece.transform.position = grids[i].gameObject.transform.position;
                 PlayPlacePiece();
                 yield return new WaitForSeconds(0.5f);
                 isPlayerStep = true;
@@ -211,8 +211,8 @@ public class ThreeStepRuler : MonoBehaviour
             Destroy(players[i]);
         }
         Debug.Log("清空");
-        float rd = Random.Range(0, 11);//确定下一轮主动放棋还是被动放棋
-        if (rd >= 0 && rd <= 5)
+        float roll = Random.Range(0, 11);//确定下一轮主动放棋还是被动放棋
+        if (roll >= 0 && roll <= 5)
         {
             isPlayerStep = true;
         }

@@ -27,9 +27,9 @@ public class ZipperController : MonoBehaviour
     /// </summary>
     private void OnMouseDrag()
     {
-        Vector2 point0 = Camera.main.WorldToScreenPoint(zipperControllerCenter.transform.position);
+        Vector2 centerOnScreen = Camera.main.WorldToScreenPoint(zipperControllerCenter.transform.position);
         Vector2 mousePosition = Input.mousePosition;
-        float angle = Vector2.SignedAngle(Vector2.down, (mousePosition- point0).normalized);
+        float angle = Vector2.SignedAngle(Vector2.down, (mousePosition- centerOnScreen).normalized);
         float playTime = 0;
         if(angle == 0)
         {
