@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class cameraControl : MonoBehaviour {
-    private Gyroscope go;
-    private Vector3 v3;
+    private Gyroscope gyro;
+    private Vector3 attitudeEuler;
 
     void Start()
     {
@@ -15,7 +15,7 @@ public class cameraControl : MonoBehaviour {
     {
         if (Input.gyro.enabled)
         {
-            v3 = Input.gyro.attitude.eulerAngles;
+            attitudeEuler = Input.gyro.attitude.eulerAngles;
             // A factor of 0.5 moves halfway to the target each frame, which smooths sensor jitter.
             transform.rotation = Quaternion.Slerp(transform.rotation, ConvertRotation(Input.gyro.attitude), slerpFactor);
         }

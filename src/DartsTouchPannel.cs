@@ -10,7 +10,7 @@ public class DartsTouchPannel : MonoBehaviour, IPointerDownHandler, IPointerUpHa
     private float passedTime;           //每次触摸的持续偏移时间，假如超过了intervalTime，那么滑动是不能作为飞镖的有效输入
     public GameObject feibiao;
     public GameObject feibiaoPrefab;
-    private Coroutine xiuCoroutine;
+    private Coroutine flyCoroutine;
     public AudioSource flySound;
     public AudioSource hitPlane;
 
@@ -32,7 +32,7 @@ public class DartsTouchPannel : MonoBehaviour, IPointerDownHandler, IPointerUpHa
     {
         if (fingerId == eventData.pointerId)
         {
-            if (xiuCoroutine == null)
+            if (flyCoroutine == null)
             {
                 if (passedTime < intervalTime)
                 {
@@ -56,7 +56,7 @@ public class DartsTouchPannel : MonoBehaviour, IPointerDownHandler, IPointerUpHa
                             Destroy(feibiao);
                             feibiao = Instantiate(feibiaoPrefab);
                             Vector3 hitPosition = hitInfo.point;
-                            xiuCoroutine = StartCoroutine(xiu(hitPosition, length));
+                            flyCoroutine = StartCoroutine(Fly(hitPosition, length));
                         }
                     }
                 }
@@ -75,7 +75,7 @@ public class DartsTouchPannel : MonoBehaviour, IPointerDownHandler, IPointerUpHa
     }
 
 
-    IEnumerator xiu(Vector3 targetPosition, float length)
+    IEnumerator Fly(Vector3 targetPosition, float length)
     {
         flySound.Play();
         float originEulerX = feibiao.transform.eulerAngles.x;
@@ -96,7 +96,7 @@ public class DartsTouchPannel : MonoBehaviour, IPointerDownHandler, IPointerUpHa
         feibiao.transform.eulerAngles = new Vector3(180, 0, 0);
         feibiao.transform.position = targetPosition;
         hitPlane.Play();
-        xiuCoroutine = null;
+        flyCoroutine = null;
     }
 
     /// <summary>

@@ -35,9 +35,9 @@ public class DuanluqiSwitch : MonoBehaviour
     /// </summary>
     private void OnMouseDown()
     {
-        bool on = switchAnimator.GetBool("isOn");
-        switchAnimator.SetBool("isOn", !on);
-        if (on)
+        bool isOn = switchAnimator.GetBool("isOn");
+        switchAnimator.SetBool("isOn", !isOn);
+        if (isOn)
         {
             for (int i = 0; i < meshes.Length; i++)
             {
@@ -55,7 +55,7 @@ public class DuanluqiSwitch : MonoBehaviour
                 candleMesh.material = lightMatCandle;
             }
             pointLight.SetActive(false);
-            source.clip = this.on;
+            source.clip = on;
         }
         source.Play();
     }

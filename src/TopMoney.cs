@@ -12,7 +12,7 @@ public class TopMoney : MonoBehaviour
     public Vector3 bornEuler;
     private float animationProgress;
     private Vector2 pressedPosition;
-    private int screenHeight;
+    private int countDragLength;
 
     private void Start()
     {
@@ -22,7 +22,7 @@ public class TopMoney : MonoBehaviour
         bornEuler = transform.eulerAngles;
         // A full count takes a downward drag of a quarter of the screen height, e.g. 480 px on a
         // 1920 px screen.
-        screenHeight = Screen.height / 4;
+        countDragLength = Screen.height / 4;
     }
 
     private void Update()
@@ -58,8 +58,8 @@ public class TopMoney : MonoBehaviour
             if (touch.deltaPosition.y < 0)
             {
                 // Progress is how far the finger has moved down since the press, as a fraction of
-                // screenHeight, clamped to 0..1.
-                animationProgress=Mathf.Clamp((pressedPosition.y-touch.position.y)/screenHeight,0,1);
+                // countDragLength, clamped to 0..1.
+                animationProgress=Mathf.Clamp((pressedPosition.y-touch.position.y)/countDragLength,0,1);
                 animator.Play("Count",0,animationProgress);
                 if (animationProgress == 1)
                 {
@@ -83,7 +83,7 @@ public class TopMoney : MonoBehaviour
             {
                 // Dragging back up lowers the progress, but it never drops below 0 when the finger
                 // goes above the press point.
-                animationProgress=Mathf.Clamp(Mathf.Clamp(pressedPosition.y-touch.position.y,0,int.MaxValue)/screenHeight,0,1);
+                animationProgress=Mathf.Clamp(Mathf.Clamp(pressedPosition.y-touch.position.y,0,int.MaxValue)/countDragLength,0,1);
                 animator.Play("Count",0,animationProgress);
             }
             else

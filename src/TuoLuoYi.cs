@@ -1,27 +1,27 @@
 using UnityEngine;
 
 public class TuoLuoYi : MonoBehaviour {
-    bool gyinfo;
-    Gyroscope go;
+    bool supportsGyroscope;
+    Gyroscope gyro;
 	// Use this for initialization
 	void Start () {
         // Without a gyroscope, Update leaves the transform untouched.
-        gyinfo = SystemInfo.supportsGyroscope;
-        go = Input.gyro;
-        go.enabled = true;
+        supportsGyroscope = SystemInfo.supportsGyroscope;
+        gyro = Input.gyro;
+        gyro.enabled = true;
 	}
 
     // Update is called once per frame
     void Update()
     {
-        if (gyinfo)
+        if (supportsGyroscope)
         {
-            var temp = go.attitude.eulerAngles;
+            var euler = gyro.attitude.eulerAngles;
             // Only the negated pitch is applied, as rotation around Y, so the object turns left
             // and right only.
-            temp = new Vector3(-temp.x, -temp.y, temp.z);
+            euler = new Vector3(-euler.x, -euler.y, euler.z);
 
-            transform.eulerAngles = new Vector3(0, -temp.x, 0);
+            transform.eulerAngles = new Vector3(0, -euler.x, 0);
 
         }
     }
