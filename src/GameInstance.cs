@@ -27,7 +27,7 @@ public class GameInstance : MonoBehaviour
         if (null == instance)
         {
             //计算挖孔屏的尺寸
-            safeDelta = Screen.currentResolution.height *1f - Screen.safeArea.height;
+            safeDelta = Screen.currentResolution.height - Screen.safeArea.height;
             //设置游戏帧率
             Application.targetFrameRate = 60;
             instance = this;

@@ -52,10 +52,9 @@ public class GameManager : MonoBehaviour {
             switch (touch[i].phase)
             {
                 case TouchPhase.Began:
-                    GameObject eff = GameObject.Instantiate(moveParticle, bg.transform);
                     // The trail effect is kept per finger id so that Moved and Ended find it
                     // again.
-                    moveEff[i] = eff;
+                    moveEff[i] = GameObject.Instantiate(moveParticle, bg.transform);
                     moveEff[i].transform.position = point[i];
                     break;
                 case TouchPhase.Moved:
@@ -64,24 +63,24 @@ public class GameManager : MonoBehaviour {
                 case TouchPhase.Ended:
                     // Random.Range with integer arguments excludes the maximum, giving 0 to 3, so
                     // endParticle needs at least 4 entries.
-                    GameObject eff2 = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], bg.transform);
-                    if (eff2)
+                    GameObject endBurst = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], bg.transform);
+                    if (endBurst)
                     {
                         // The burst is placed where the trail last was, not at the release point.
-                        eff2.transform.position = moveEff[i].transform.position;
+                        endBurst.transform.position = moveEff[i].transform.position;
                     }
                     Destroy(moveEff[i], 3f);
                     moveEff[i] = null;
-                    Destroy(eff2, 2f);
+                    Destroy(endBurst, 2f);
                     break;
                 case TouchPhase.Canceled:
-                    GameObject eff3 = GameObject.Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], bg.transform);
-                    if (eff3)
+                    GameObject cancelBurst = GameObject.Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], bg.transform);
+                    if (cancelBurst)
                     {
-                        eff3.transform.position = point[i];
+                        cancelBurst.transform.position = point[i];
                     }
                     Destroy(moveEff[i], 3f);
-                    Destroy(eff3, 2f);
+                    Destroy(cancelBurst, 2f);
 
                     break;
             }

@@ -48,9 +48,9 @@ public class GameManager3 : MonoBehaviour {
                 case TouchPhase.Began:
                     // Only touch Began spawns an effect, of the type last chosen by FireworkType,
                     // and it is removed after 6 s.
-                    GameObject eff3 = Instantiate(endParticle[fireworkType],transform.parent);
+                    GameObject burst = Instantiate(endParticle[fireworkType],transform.parent);
 
-                    Destroy(eff3, 6f);
+                    Destroy(burst, 6f);
                     break;
                 default:
                     break;

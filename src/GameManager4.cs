@@ -44,32 +44,31 @@ public class GameManager4 : MonoBehaviour {
             switch (touch[i].phase)
             {
                 case TouchPhase.Began:
-                    GameObject eff = GameObject.Instantiate(moveParticle, transform.parent);
-                    moveEff[i] = eff;
+                    moveEff[i] = GameObject.Instantiate(moveParticle, transform.parent);
                     moveEff[i].transform.position = point[i];
                     // The trail is scaled by 12.5 and the end bursts by 35 so they read at that
                     // distance.
-                    eff.transform.localScale = new Vector3(12.5f,12.5f,12.5f);
+                    moveEff[i].transform.localScale = new Vector3(12.5f,12.5f,12.5f);
 
                     break;
                 case TouchPhase.Moved:
                     moveEff[i].transform.position = point[i];
                     break;
                 case TouchPhase.Ended:
-                    GameObject eff2 = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
+                    GameObject endBurst = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
                     // If a touch began before this object existed, moveEff[i] is null or
                     // destroyed, and this line throws.
-                    eff2.transform.position = moveEff[i].transform.position;
-                    eff2.transform.localScale = new Vector3(35f, 35f, 35f);
+                    endBurst.transform.position = moveEff[i].transform.position;
+                    endBurst.transform.localScale = new Vector3(35f, 35f, 35f);
                     Destroy(moveEff[i], 3f);
-                    Destroy(eff2, 2f);
+                    Destroy(endBurst, 2f);
                     break;
                 case TouchPhase.Canceled:
-                    GameObject eff3 = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
-                    eff3.transform.position = point[i];
-                    eff3.transform.localScale = new Vector3(35f, 35f, 35f);
+                    GameObject cancelBurst = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
+                    cancelBurst.transform.position = point[i];
+                    cancelBurst.transform.localScale = new Vector3(35f, 35f, 35f);
                     Destroy(moveEff[i], 3f);
-                    Destroy(eff3, 2f);
+                    Destroy(cancelBurst, 2f);
 
                     break;
             }

@@ -42,8 +42,7 @@ public class GameManagerM4 : MonoBehaviour {
             switch (touch[i].phase)
             {
                 case TouchPhase.Began:
-                    GameObject eff = GameObject.Instantiate(moveParticle, transform.parent);
-                    moveEff[i] = eff;
+                    moveEff[i] = GameObject.Instantiate(moveParticle, transform.parent);
                     // This variant scales the trail by 3 and the bursts by 6, smaller than
                     // GameManager4 at the same distance.
                     moveEff[i].transform.localScale = new Vector3(3f, 3f, 3f);
@@ -55,21 +54,21 @@ public class GameManagerM4 : MonoBehaviour {
                     break;
                 case TouchPhase.Ended:
                     // Index range is 0 to 3, so endParticle needs at least 4 entries.
-                    GameObject eff2 = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
-                    eff2.transform.localScale = new Vector3(6f, 6f, 6f);
+                    GameObject endBurst = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
+                    endBurst.transform.localScale = new Vector3(6f, 6f, 6f);
 
-                    eff2.transform.position = moveEff[i].transform.position;
+                    endBurst.transform.position = moveEff[i].transform.position;
                     Destroy(moveEff[i], 3f);
-                    Destroy(eff2, 2f);
+                    Destroy(endBurst, 2f);
                     break;
                 case TouchPhase.Canceled:
-                    GameObject eff3 = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
+                    GameObject cancelBurst = Instantiate(endParticle[UnityEngine.Random.Range(0, 4)], transform.parent);
                     // A cancelled touch bursts at the current touch point; an ended touch bursts
                     // at the trail's position.
-                    eff3.transform.position = point[i];
-                    eff3.transform.localScale = new Vector3(6f, 6f, 6f);
+                    cancelBurst.transform.position = point[i];
+                    cancelBurst.transform.localScale = new Vector3(6f, 6f, 6f);
                     Destroy(moveEff[i], 3f);
-                    Destroy(eff3, 2f);
+                    Destroy(cancelBurst, 2f);
 
                     break;
             }

@@ -81,7 +81,7 @@ public class Grid : MonoBehaviour, IPointerDownHandler {
             }
             // Normalized time index/15 moves the indicator across the 16 steps, e.g. step 15 gives
             // 1.0, the end of the clip.
-            idecator.Play("IdicatorMove",0,index/1.0f/15.0f);
+            idecator.Play("IdicatorMove",0,index / 15f);
             for (int j = 0; j < 9; j++)
             {
                 if (items[index, j].IsWhite)

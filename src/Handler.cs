@@ -38,7 +38,7 @@ public class Handler : MonoBehaviour
         // release.
         fingerId = Input.touches[Input.touchCount - 1].fingerId;
         //world空间里物体的位置转换为屏幕上物体的位置
-        gameObjectScreenPosition = (Vector2)Camera.main.WorldToScreenPoint(transform.position);
+        gameObjectScreenPosition = Camera.main.WorldToScreenPoint(transform.position);
         passedTime = 0;
         //实际转动的角度
         beforeRealAngle = GetRealAngle();
@@ -137,7 +137,7 @@ public class Handler : MonoBehaviour
         var selfTouch = GetTouch();
 
         Vector2 target = selfTouch.position;
-        gameObjectScreenPosition = (Vector2)Camera.main.WorldToScreenPoint(transform.position);
+        gameObjectScreenPosition = Camera.main.WorldToScreenPoint(transform.position);
         Vector2 relativePosition = (target - gameObjectScreenPosition).normalized;
         float angle = Vector2.SignedAngle(Vector2.up, relativePosition);
         float realAngle = 0;

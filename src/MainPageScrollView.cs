@@ -58,7 +58,7 @@ public class MainPageScrollView : MonoBehaviour, IEndDragHandler, IBeginDragHand
 
             // Normalized width of one page. With 3 pages it is 0.5, so the targets are 0, 0.5 and
             // 1.
-            float tempProcess = 1f / (childCount - 1);
+            float pageStep = 1f / (childCount - 1);
 
             // Overscroll past either end snaps to that end.
             if (currentNormalizedPosition < 0)
@@ -73,27 +73,27 @@ public class MainPageScrollView : MonoBehaviour, IEndDragHandler, IBeginDragHand
             {
                 for (int i = 0; i < (childCount - 1); i++)
                 {
-                    if (currentNormalizedPosition > ((tempProcess) * i * 1f)
-                        && currentNormalizedPosition < ((tempProcess) * (i + 1) * 1f))
+                    if (currentNormalizedPosition > (pageStep * i)
+                        && currentNormalizedPosition < (pageStep * (i + 1)))
                     {
                         // Exactly halfway rounds down. With 3 pages, 0.25 snaps to 0 and 0.26
                         // snaps to 0.5.
-                        if (currentNormalizedPosition <= ((tempProcess) * i * 1f + (tempProcess) / 2))
+                        if (currentNormalizedPosition <= (pageStep * i + pageStep / 2))
                         {
-                            aimNormalizedPosition = (tempProcess) * i;
+                            aimNormalizedPosition = pageStep * i;
                         }
                         else
                         {
-                            aimNormalizedPosition = (tempProcess) * (i + 1);
+                            aimNormalizedPosition = pageStep * (i + 1);
                         }
                     }
-                    else if (currentNormalizedPosition == ((tempProcess) * i * 1f))
+                    else if (currentNormalizedPosition == (pageStep * i))
                     {
-                        aimNormalizedPosition = (tempProcess) * i;
+                        aimNormalizedPosition = pageStep * i;
                     }
-                    else if (currentNormalizedPosition == ((tempProcess) * (i + 1) * 1f))
+                    else if (currentNormalizedPosition == (pageStep * (i + 1)))
                     {
-                        aimNormalizedPosition = (tempProcess) * (i + 1);
+                        aimNormalizedPosition = pageStep * (i + 1);
                     }
                 }
             }
@@ -117,8 +117,7 @@ public class MainPageScrollView : MonoBehaviour, IEndDragHandler, IBeginDragHand
             // the frame steps were.
             while (passedTime <= 0.25f)
             {
-                float tempProcess = passedTime / 0.25f;
-                scrollRect.horizontalNormalizedPosition = Mathf.Lerp(currentHorizontalNormalizedPosition, normalizedHorizontalPosition, tempProcess);
+                scrollRect.horizontalNormalizedPosition = Mathf.Lerp(currentHorizontalNormalizedPosition, normalizedHorizontalPosition, passedTime / 0.25f);
 
                 yield return null;
 

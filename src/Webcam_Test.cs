@@ -113,7 +113,7 @@ public class Webcam_Test : MonoBehaviour
         }
         // The aspect ratio comes from the delivered frame size. For example, 1920x1080 gives 1.78,
         // and EnvelopeParent grows the image to cover its parent.
-        float currentRatio = (float)cameraTexture.width / (float)cameraTexture.height;
+        float currentRatio = (float)cameraTexture.width / cameraTexture.height;
         fit.aspectRatio = currentRatio;
         // Flip vertically when the device reports mirrored frames.
         float scaleY = cameraTexture.videoVerticallyMirrored ? -1f : 1f;
